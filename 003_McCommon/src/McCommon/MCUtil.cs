@@ -39,13 +39,13 @@ namespace McCommon
             char b1;
             // Inspects the last byte that would be kept. If it falls in the lead-byte ranges
             // tested below, keeping it would split a double-byte character, so one byte less is
-            // returned. The ranges are open (0x81, 0x9F and 0xE0, 0xEF themselves count as
-            // single-byte here).
+            // returned. The ranges are closed (0x81 to 0x9F and 0xE0 to 0xEF, both ends
+            // included).
             b1 = (char)fullByte[size - 1];
 
             // Example: size 3 on "aアイ" (bytes a, ア1, ア2, イ1, イ2) has fullByte[2] as ア's trailing
             // byte and keeps 3 bytes. Size 2 has ア's lead byte last and returns just "a".
-            if (b1 > 0x81 && b1 < 0x9F || b1 > 0xE0 && b1 < 0xEF)
+            if (b1 >= 0x81 && b1 <= 0x9F || b1 >= 0xE0 && b1 <= 0xEF)
             {
                 // 全角文字
                 return enc.GetString(fullByte, 0, size - 1);
