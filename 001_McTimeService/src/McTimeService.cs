@@ -66,7 +66,7 @@ namespace McTimeService
         private void InitializeComponent()
         {
 			this.components = new System.ComponentModel.Container();
-			this.ServiceName = "Service1";
+			this.ServiceName = "LogDownloadService";
 		}
     }
 }
