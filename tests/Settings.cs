@@ -12,9 +12,13 @@ namespace McTimeTests
         // Mono では作業フォルダ内のこの名前のファイルになる
         public const string FILE_PATH = @"C:\QuaneRix\Beyond EC\McHttpProperties.xml";
 
-        /// <summary>McConfig のキャッシュを捨て、次の GetHttpSettings でファイルを読み直させる。</summary>
+        /// <summary>
+        /// McConfig のキャッシュと共有の Recieve を捨て、次の GetHttpSettings で新しいプロセスと
+        /// 同じようにファイルを読み直させる。
+        /// </summary>
         public static void Reload()
         {
+            new McHttpSettings().m_receive = null;
             typeof(McConfig).GetField("_McHttpSettings", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
@@ -27,6 +31,7 @@ namespace McTimeTests
             recieve.User = "user";
             recieve.Password = i_password;
             recieve.Folder = "";
+            recieve.FileName = "CallLog";
             recieve.FileNameAddDateTime = true;
             recieve.AutoDownload = true;
             McConfig.Flash();
