@@ -91,6 +91,15 @@ namespace McTimeTests
         }
 
         [Fact]
+        public void ConnectShareFolder_LocalPathNeedsNoConnection()
+        {
+            using (ConnectShareFolder share = new ConnectShareFolder(WorkFolder.Path, "user", "pw"))
+            {
+                Assert.True(share.Connect());
+            }
+        }
+
+        [Fact]
         public void EditFileName_InsertsTimeBeforeFirstDot()
         {
             Assert.Matches(@"^a\d{8}_\d{6}\.tar\.gz$", McUtil.EditFileName("a.tar.gz"));
