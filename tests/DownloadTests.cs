@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Resources;
 using System.Text.RegularExpressions;
 using McCommon;
 using McTimeLib;
@@ -11,11 +10,6 @@ namespace McTimeTests
 {
     public class DownloadTests
     {
-        private static string Resource(string i_name)
-        {
-            return new ResourceManager("McTimeLib.Properties.Resources", typeof(McUtil).Assembly).GetString(i_name);
-        }
-
         private static string LastIOLog()
         {
             string log = File.ReadAllText(Settings.LogFolder + "/io_" + DateTime.Now.ToString("yyyyMM") + ".log");
@@ -60,7 +54,7 @@ namespace McTimeTests
                 McHttpCl.PostResult ps;
                 Assert.False(new RecieveTimeStamp().DownloadFile(out ps));
                 Assert.Equal("01", ps.ResultCode);
-                Assert.Equal(Resource("HTTPCL_AUTH_ERROR"), ps.ErrMessage);
+                Assert.Equal(McTimeLib.Properties.Resources.HTTPCL_AUTH_ERROR, ps.ErrMessage);
                 Assert.Contains("WebService responded with an error message. : " + ps.ErrMessage, File.ReadAllText(Settings.LogFolder + "/McError.Log"));
 
                 new RecieveTimeStamp().DoExec();
@@ -69,13 +63,13 @@ namespace McTimeTests
                 Recieve recieve = Settings.PointAt(device.Port, "pw");
                 Assert.False(new RecieveTimeStamp().DownloadFile(out ps));
                 Assert.Equal("02", ps.ResultCode);
-                Assert.Equal(Resource("HTTPCL_DATA_NOT_EXIST"), ps.ErrMessage);
+                Assert.Equal(McTimeLib.Properties.Resources.HTTPCL_DATA_NOT_EXIST, ps.ErrMessage);
 
                 Hashtable noPassword = new Hashtable();
                 noPassword.Add("user", "user");
                 Assert.False(McHttpCl.PostToDownload(recieve, noPassword, "unused", true, null, out ps));
                 Assert.Equal("03", ps.ResultCode);
-                Assert.Equal(Resource("HTTPCL_TELG_ERROR"), ps.ErrMessage);
+                Assert.Equal(McTimeLib.Properties.Resources.HTTPCL_TELG_ERROR, ps.ErrMessage);
             }
         }
 
@@ -86,7 +80,7 @@ namespace McTimeTests
             McHttpCl.PostResult ps;
             Assert.False(new RecieveTimeStamp().DownloadFile(out ps));
             Assert.Equal("99", ps.ResultCode);
-            Assert.Equal(Resource("HTTPCL_FATAL_ERROR"), ps.ErrMessage);
+            Assert.Equal(McTimeLib.Properties.Resources.HTTPCL_FATAL_ERROR, ps.ErrMessage);
         }
     }
 }

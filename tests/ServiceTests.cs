@@ -46,11 +46,10 @@ namespace McTimeTests
                     Assert.Equal(ServiceControllerStatus.Running, HTTPManager.GetServiceStatus());
 
                     // Interval 1 なので次の分にダウンロードされる
-                    for (int i = 0; i < 90 && !File.Exists(csv); i++)
+                    for (int i = 0; i < 90 && !(File.Exists(csv) && File.ReadAllText(csv).Contains(CSV_RECORD)); i++)
                     {
                         Thread.Sleep(1000);
                     }
-                    Thread.Sleep(1000);
 
                     Assert.True(HTTPManager.StopService(30));
                     Assert.Equal(ServiceControllerStatus.Stopped, HTTPManager.GetServiceStatus());
