@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using McCommon;
 using Xunit;
 
@@ -37,6 +38,30 @@ namespace McTimeTests
 
             Assert.Equal("1230", McConfig.GetHttpSettings().m_receive.StartTime);
             Assert.Equal("http://" + McConfig.GetHttpSettings().m_receive.IPAddress + "/get/calllog", McConfig.GetHttpSettings().m_receive.URL);
+        }
+
+        [Fact]
+        public void GetHttpSettings_UsesDataPathOfEnvironmentFile()
+        {
+            FieldInfo env = typeof(McConfig).GetField("_env", BindingFlags.NonPublic | BindingFlags.Static);
+            string envPath = (string)typeof(McConfig).GetMethod("GetEnvPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            File.WriteAllText(envPath, "<McEnvironment><DataPath>D:/Custom</DataPath></McEnvironment>");
+            try
+            {
+                env.SetValue(null, null);
+                Settings.Reload();
+
+                McConfig.GetHttpSettings();
+
+                Assert.Equal(@"D:\Custom", McConfig.GetAPPFolderPath());
+                Assert.True(File.Exists(@"D:\Custom\McHttpProperties.xml"));
+            }
+            finally
+            {
+                File.Delete(envPath);
+                env.SetValue(null, new McEnvironment());
+                Settings.Reload();
+            }
         }
     }
 }

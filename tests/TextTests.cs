@@ -22,6 +22,8 @@ namespace McTimeTests
             // 先頭バイトが範囲の端 (0x81) の文字
             Assert.Equal("ア", McUtil.GetStringB("アー", 3));
             Assert.Equal("a", McUtil.GetStringB("a、b", 2));
+            // 2バイト目が先頭バイトの範囲の値の文字 (メ = 0x83 0x81)
+            Assert.Equal("メ", McUtil.GetStringB("メモ", 2));
         }
 
         [Fact]
@@ -32,6 +34,10 @@ namespace McTimeTests
             Assert.Equal("ef", value);
             Assert.Equal("ef", McUtil.CutStringB(ref value, 4));
             Assert.Equal("", value);
+            // 全角文字は分けずに残りへ回す
+            value = "aメ";
+            Assert.Equal("a", McUtil.CutStringB(ref value, 2));
+            Assert.Equal("メ", value);
         }
 
         [Fact]

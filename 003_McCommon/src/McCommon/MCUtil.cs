@@ -37,11 +37,18 @@ namespace McCommon
 
             byte[] fullByte = enc.GetBytes(value);
             char b1;
-            // Inspects the last byte that would be kept. If it falls in the lead-byte ranges
-            // tested below, keeping it would split a double-byte character, so one byte less is
-            // returned. The ranges are closed (0x81 to 0x9F and 0xE0 to 0xEF, both ends
-            // included).
-            b1 = (char)fullByte[size - 1];
+            // Walks the characters from the start to find where the last kept byte stands. Only
+            // when a character starts at that byte and its lead byte falls in the ranges tested
+            // below would keeping it split a double-byte character, so one byte less is returned.
+            // A trailing byte is never taken for a lead byte, even when its value is in a range.
+            // The ranges are closed (0x81 to 0x9F and 0xE0 to 0xEF, both ends included).
+            int iPos = 0;
+            while (iPos < size - 1)
+            {
+                b1 = (char)fullByte[iPos];
+                iPos += (b1 >= 0x81 && b1 <= 0x9F || b1 >= 0xE0 && b1 <= 0xEF) ? 2 : 1;
+            }
+            b1 = (iPos == size - 1) ? (char)fullByte[iPos] : (char)0;
 
             // Example: size 3 on "aアイ" (bytes a, ア1, ア2, イ1, イ2) has fullByte[2] as ア's trailing
             // byte and keeps 3 bytes. Size 2 has ア's lead byte last and returns just "a".
@@ -73,8 +80,9 @@ namespace McCommon
             }
 
             byte[] fullByte = enc.GetBytes(value);
-            // No lead-byte check here, unlike GetStringB. A cut through a double-byte character
-            // leaves half of it in each piece.
+            // Cuts where GetStringB does, so a double-byte character is never split between the
+            // two pieces: it stays whole in the rest.
+            size = enc.GetByteCount(GetStringB(value, size));
             value = enc.GetString(fullByte, size, (iReadLen - size));
             return enc.GetString(fullByte, 0, size);
         }
@@ -640,12 +648,12 @@ namespace McCommon
             i_relativePath = i_relativePath.Replace('/', '\\');
 
             // 絶対パスが指定された場合は・・・
-            if (i_relativePath.Substring(0, 1) == @"\"
-                || i_relativePath.Substring(1, 1) == ":")
+            if (i_relativePath.StartsWith(@"\")
+                || (i_relativePath.Length > 1 && i_relativePath.Substring(1, 1) == ":"))
             {
                 return i_relativePath;
             }
-            else if (i_relativePath.Substring(0, 2) == @".\")
+            else if (i_relativePath.StartsWith(@".\"))
             {
                 // .\が指定された場合は・・・
                 return i_basePath + i_relativePath.Substring(1, (i_relativePath.Length - 1));
@@ -779,10 +787,18 @@ namespace McCommon
                 long i = 0;
                 while (true)
                 {
-                    sc.Refresh();
-                    if (sc.Status == ServiceControllerStatus.Running)
+                    try
                     {
-                        return true;
+                        sc.Refresh();
+                        if (sc.Status == ServiceControllerStatus.Running)
+                        {
+                            return true;
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // サービスがインストールされていない
+                        return false;
                     }
 
                     // Polls every 500 ms. The check comes before the sleep, so it gives up after

@@ -59,11 +59,12 @@ namespace McCommon
         /// </summary>
         public static McHttpSettings GetHttpSettings()
         {
-            // _env must exist first because every path helper reads _env.DataPath.
+            // _env must exist first because every path helper reads _env.DataPath. It is read
+            // from the environment file when there is one, else the built-in DataPath is used.
             // GetAPPFolderPath and the other helpers need GetHttpSettings to have run.
             if (_env == null)
             {
-                _env = new McEnvironment();
+                _env = File.Exists(GetEnvPath()) ? LoadEnvironment() : new McEnvironment();
             }
             if (_McHttpSettings == null)
             {

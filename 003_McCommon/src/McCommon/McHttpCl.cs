@@ -234,6 +234,7 @@ namespace McCommon
                     MyError.WriteTraceLog("[" + errRes.ResponseUri.ToString() + "]" +
                         " status:" + errRes.StatusCode.ToString() +
                         " Description:" + errRes.StatusDescription);
+                    errRes.Close();
                 }
                 return false;
             }

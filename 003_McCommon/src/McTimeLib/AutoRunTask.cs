@@ -102,8 +102,19 @@ namespace McTimeLib
                         if (DateTime.Now > runclass.NextTime)
                         {
 
-                            // 実行
-                            runclass.DoExec();
+                            // 実行 (例外はログに残し、スケジューラーは止めずに次回も実行する)
+                            try
+                            {
+                                runclass.DoExec();
+                            }
+                            catch (ThreadAbortException)
+                            {
+                                throw;
+                            }
+                            catch (Exception ex)
+                            {
+                                McCommon.MyError.WriteTraceLog(ex);
+                            }
 
                             // 次回実行時間算出
                             runclass.NextTime = McUtil.CalcNextTime(runclass.m_StartTime, runclass.m_Interval, DateTime.Now);
