@@ -85,8 +85,10 @@ namespace McTimeManager
         {
             try
             {
-                ServiceController sc = new ServiceController(SERVISE_NAME);
-                return sc.Status;
+                using (ServiceController sc = new ServiceController(SERVISE_NAME))
+                {
+                    return sc.Status;
+                }
             }
             catch (Exception e)
             {
