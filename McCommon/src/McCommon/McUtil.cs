@@ -133,9 +133,9 @@ namespace McCommon
             return iMaxCnt;
         }
         // 指定された文字列のデータをリストで返す
-        public static List<string> Split(string i_Data, string i_delimiter, bool i_delDuuleQuotation)
+        public static List<string> Split(string i_Data, string i_delimiter, bool i_delDoubleQuotation)
         {
-            return Split(i_Data, i_delimiter, i_delDuuleQuotation, true, true);
+            return Split(i_Data, i_delimiter, i_delDoubleQuotation, true, true);
         }
 
         public static List<string> SplitValue(string i_Data, string i_delimiter)
@@ -147,7 +147,7 @@ namespace McCommon
         /// Repeatedly peels one field off i_Data until it is empty. i_CutNodata drops empty fields,
         /// so "a,,b" gives [a,b] with it and [a,"",b] without it.
         /// </summary>
-        public static List<string> Split(string i_Data, string i_delimiter, bool i_delDuuleQuotation, bool i_cutspace, bool i_CutNodata)
+        public static List<string> Split(string i_Data, string i_delimiter, bool i_delDoubleQuotation, bool i_cutspace, bool i_CutNodata)
         {
             List<string> retList = new List<string>();
             while (true)
@@ -160,7 +160,7 @@ namespace McCommon
                 }
 
                 // "で囲まれた部分の処理をする
-                string val = DoubleQuotDecord(ref i_Data, i_delimiter, i_delDuuleQuotation, i_cutspace);
+                string val = DoubleQuotDecord(ref i_Data, i_delimiter, i_delDoubleQuotation, i_cutspace);
                 if (val == "")
                 {
                     if (i_CutNodata)
@@ -186,7 +186,7 @@ namespace McCommon
         }
 
         // "で囲われたデータを分解する
-        public static string DoubleQuotDecord(ref string io_Data, string i_delimiter, bool i_delDuuleQuotation, bool i_cutSpace)
+        public static string DoubleQuotDecord(ref string io_Data, string i_delimiter, bool i_delDoubleQuotation, bool i_cutSpace)
         {
             // 返却用の文字列
             string retString = "";
@@ -226,7 +226,7 @@ namespace McCommon
 
                                 // With quote removal on, only \t \r \n \\ \" are decoded. Any
                                 // other escaped char is silently dropped.
-                                if (i_delDuuleQuotation)
+                                if (i_delDoubleQuotation)
                                 {
                                     switch (io_Data[cnt])
                                     {
@@ -262,7 +262,7 @@ namespace McCommon
                         case '"': //ダブルクォートの判断
                             doubleQuotSection = false;
 
-                            if (!i_delDuuleQuotation)
+                            if (!i_delDoubleQuotation)
                             {
                                 retString = retString + t;
                             }
@@ -295,7 +295,7 @@ namespace McCommon
                             case '"':
                                 doubleQuotSection = true;
 
-                                if (!i_delDuuleQuotation)
+                                if (!i_delDoubleQuotation)
                                 {
                                     retString = retString + t;
                                 }
@@ -458,13 +458,13 @@ namespace McCommon
 
                     // Builds the path one level at a time. Segments are trimmed, so a folder name
                     // with edge spaces is created without them.
-                    string ChekFolderPath = drive + "\\";
+                    string checkFolderPath = drive + "\\";
                     for (int i = 0; i < folderName.Length; i++)
                     {
-                        ChekFolderPath = ChekFolderPath + folderName[i].Trim() + "\\";
-                        if (Directory.Exists(ChekFolderPath) == false)
+                        checkFolderPath = checkFolderPath + folderName[i].Trim() + "\\";
+                        if (Directory.Exists(checkFolderPath) == false)
                         {
-                            Directory.CreateDirectory(ChekFolderPath);
+                            Directory.CreateDirectory(checkFolderPath);
                         }
                     }
                 }
@@ -585,7 +585,7 @@ namespace McCommon
 
 
         // ファイル名を変更する。ロック中はタイムアウトまで待機する。
-        static public bool RenameFileWithTimeout(string i_baseParh, string i_renamePath, int i_timeout)
+        static public bool RenameFileWithTimeout(string i_basePath, string i_renamePath, int i_timeout)
         {
 
             try
@@ -598,7 +598,7 @@ namespace McCommon
                 {
                     try
                     {
-                        File.Move(i_baseParh, i_renamePath);
+                        File.Move(i_basePath, i_renamePath);
                         return true;
                     }
                     catch (System.IO.IOException)
@@ -606,7 +606,7 @@ namespace McCommon
                         if (DateTime.Now > timeout)
                         {
                             // 想定外エラー。排他ロック待ちのタイムアウトが発生しました。
-                            MyError.WriteTraceLog("「" + i_baseParh + "」ファイルオープンで排他待ちのタイムアウトが発生しました。");
+                            MyError.WriteTraceLog("「" + i_basePath + "」ファイルオープンで排他待ちのタイムアウトが発生しました。");
                             return false;
                         }
 

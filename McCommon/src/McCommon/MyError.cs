@@ -72,7 +72,7 @@ namespace McCommon
         }
 
 
-        private static string GetProcessNmae()
+        private static string GetProcessName()
         {
             System.Diagnostics.Process com;
             com = System.Diagnostics.Process.GetCurrentProcess();

@@ -14,7 +14,7 @@ namespace McTimeManager
         /// Name of the Windows service all three methods act on. It must match the installed
         /// service name exactly, or every ServiceController call fails.
         /// </summary>
-        private const string SERVISE_NAME = "LogDownloadService";
+        private const string SERVICE_NAME = "LogDownloadService";
 
         /// <param name="i_waitTime">発生までの待ち時間（秒）</param>
         public static bool StopService(int i_waitTime)
@@ -22,7 +22,7 @@ namespace McTimeManager
             try
             {
 
-                using (ServiceController sc = new ServiceController(SERVISE_NAME))
+                using (ServiceController sc = new ServiceController(SERVICE_NAME))
                 {
                     // Only a running service is stopped. In any other state, including already
                     // stopped, nothing is done and true is returned.
@@ -61,7 +61,7 @@ namespace McTimeManager
             try
             {
 
-                using (ServiceController sc = new ServiceController(SERVISE_NAME))
+                using (ServiceController sc = new ServiceController(SERVICE_NAME))
                 {
                     // Start is requested without waiting, so true means the request was sent, not
                     // that the service is already running.
@@ -85,7 +85,7 @@ namespace McTimeManager
         {
             try
             {
-                using (ServiceController sc = new ServiceController(SERVISE_NAME))
+                using (ServiceController sc = new ServiceController(SERVICE_NAME))
                 {
                     return sc.Status;
                 }
