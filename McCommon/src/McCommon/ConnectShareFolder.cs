@@ -24,23 +24,23 @@ namespace McCommon
             if (path.Substring(0, 2) == @"\\")
             {
                 //  ネットワークパス
-                int iMyPath = 0;
-                bool bFlg = false;
+                int findPos = 0;
+                bool foundServer = false;
                 // The scan starts after the leading \\. The first backslash ends the server name
                 // and the second ends the share name, which stops the loop. If there is no second
-                // backslash, iMyPath reaches path.Length and the whole path is kept.
-                for (iMyPath = 2; iMyPath < path.Length; iMyPath++)
+                // backslash, findPos reaches path.Length and the whole path is kept.
+                for (findPos = 2; findPos < path.Length; findPos++)
                 {
-                    if (path.Substring(iMyPath, 1) == @"\")
+                    if (path.Substring(findPos, 1) == @"\")
                     {
-                        if (bFlg)
+                        if (foundServer)
                         {
                             break;
                         }
-                        bFlg = true;
+                        foundServer = true;
                     }
                 }
-                this._path = path.Substring(0, iMyPath);
+                this._path = path.Substring(0, findPos);
                 _usr = username;
                 _psw = password;
             }

@@ -132,10 +132,10 @@ namespace McCommon
         {
             // The environment file lives under CommonApplicationData\QuaneRix\McTimeServer, while
             // the other two files live under DataPath.
-            String dir1 = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+            String folderPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                                   @"QuaneRix\McTimeServer");
-            McUtil.CheckDirectory(dir1);
-            return dir1 + @"\" + ENV_FILE_NAME;
+            McUtil.CheckDirectory(folderPath);
+            return folderPath + @"\" + ENV_FILE_NAME;
         }
 
         private static McHttpSettings LoadHttpSettings()
@@ -170,21 +170,21 @@ namespace McCommon
 
         private static string GetSettingPath()
         {
-            String dir1 = _env.DataPath;
-            McUtil.CheckDirectory(dir1);
-            return dir1 + @"\" + SETTINGS_FILE_NAME;
+            String folderPath = _env.DataPath;
+            McUtil.CheckDirectory(folderPath);
+            return folderPath + @"\" + SETTINGS_FILE_NAME;
         }
         private static string GetHttpSettingPath()
         {
-            String dir1 = _env.DataPath;
-            McUtil.CheckDirectory(dir1);
-            return dir1 + @"\" + HTTP_SETTINGS_FILE_NAME;
+            String folderPath = _env.DataPath;
+            McUtil.CheckDirectory(folderPath);
+            return folderPath + @"\" + HTTP_SETTINGS_FILE_NAME;
         }
         public static string GetAPPFolderPath()
         {
-            String dir1 = _env.DataPath;
-            McUtil.CheckDirectory(dir1);
-            return dir1;
+            String folderPath = _env.DataPath;
+            McUtil.CheckDirectory(folderPath);
+            return folderPath;
         }
     }
 }

@@ -115,18 +115,18 @@ namespace McCommon
                         using (StreamReader sr = new StreamReader(resStream, enc))
                         {
                             //先頭の4文字を読み込み
-                            char[] buff1 = new char[4];
-                            char[] buff2 = new char[14];
+                            char[] headBuff = new char[4];
+                            char[] startDateTimeBuff = new char[14];
                             // Reply layout: a 4-character head whose first two characters are the
                             // result code. On "00" a 14-character field follows, whose first 8
                             // characters become the file name suffix. Then come one header line
                             // and the records.
-                            sr.Read(buff1, 0, 4);
-                            string resultCode = new string(buff1).Substring(0, 2);
+                            sr.Read(headBuff, 0, 4);
+                            string resultCode = new string(headBuff).Substring(0, 2);
                             if (resultCode == "00")
                             {
-                                sr.Read(buff2, 0, 14);
-                                string startDateTime = new string(buff2).Substring(0, 8);
+                                sr.Read(startDateTimeBuff, 0, 14);
+                                string startDateTime = new string(startDateTimeBuff).Substring(0, 8);
                                 if (FileNameAddDateTime)
                                 {
                                     // For example, base C:\Logs\CallLog and a field starting
@@ -162,16 +162,16 @@ namespace McCommon
                                     }
 
                                     //残りのrecordをStreamReaderから読み込みファイルに書き込む
-                                    char[] buff3 = new char[1024];
+                                    char[] recordBuff = new char[1024];
                                     // The remaining data is copied unchanged, line breaks
                                     // included, in 1024-character chunks until Read returns 0.
-                                    int readLen = sr.Read(buff3, 0, 1024);
+                                    int readLen = sr.Read(recordBuff, 0, 1024);
 
                                     while (readLen > 0)
                                     {
-                                        string tmpStr = new string(buff3, 0, readLen);
+                                        string tmpStr = new string(recordBuff, 0, readLen);
                                         wsw.Write(tmpStr);
-                                        readLen = sr.Read(buff3, 0, 1024);
+                                        readLen = sr.Read(recordBuff, 0, 1024);
                                     }
                                     //閉じる
                                     wsw.Close();

@@ -83,14 +83,14 @@ namespace McTimeLib
             }
             catch (Exception ex)
             {
-                string m1 = "The specified file output folder is invalid. ";
-                McCommon.MyError.WriteTraceLog(m1 + "(Error details below).");
+                string message = "The specified file output folder is invalid. ";
+                McCommon.MyError.WriteTraceLog(message + "(Error details below).");
                 McCommon.MyError.WriteTraceLog(ex);
 
                 ps = default(McHttpCl.PostResult);
                 // "98" marks an invalid output folder, reported before any network call.
                 ps.ResultCode = "98";
-                ps.ErrMessage = m1;
+                ps.ErrMessage = message;
 
                 return false;
 
