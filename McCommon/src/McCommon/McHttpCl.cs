@@ -76,9 +76,7 @@ namespace McCommon
                 else if (i_settings.UseProxy)
                 {
                     string proxyURL = "http://" + i_settings.ProxyServer + ":" + i_settings.ProxyPort;
-                    WebProxy proxys = new System.Net.WebProxy(proxyURL);
-
-                    req.Proxy = proxys;
+                    req.Proxy = new WebProxy(proxyURL);
                 }
                 else
                 {
@@ -169,8 +167,7 @@ namespace McCommon
 
                                     while (readLen > 0)
                                     {
-                                        string tmpStr = new string(recordBuff, 0, readLen);
-                                        wsw.Write(tmpStr);
+                                        wsw.Write(recordBuff, 0, readLen);
                                         readLen = sr.Read(recordBuff, 0, 1024);
                                     }
                                     //閉じる
@@ -181,8 +178,7 @@ namespace McCommon
                                     ps.FileName = filePath;
                                     // Read after Close so the size includes flushed data,
                                     // formatted like "12,345 Bytes".
-                                    System.IO.FileInfo objInfo = new FileInfo(filePath);
-                                    ps.FileSize = string.Format("{0:#,0} Bytes", objInfo.Length);
+                                    ps.FileSize = string.Format("{0:#,0} Bytes", new FileInfo(filePath).Length);
                                 }
 
                             }

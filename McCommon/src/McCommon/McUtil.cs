@@ -558,9 +558,7 @@ namespace McCommon
                 {
                     try
                     {
-                        FileStream fs;
-                        fs = File.Open(path, i_mode, i_access, i_share);
-                        return fs;
+                        return File.Open(path, i_mode, i_access, i_share);
                     }
                     catch (System.IO.IOException)
                     {

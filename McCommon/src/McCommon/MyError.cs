@@ -50,9 +50,7 @@ namespace McCommon
             // 出力するファイルパス
             string path = folderPath + "/" + LOG_FILE_NAME;
 
-            DateTime today;
-            today = new DateTime();
-            today = DateTime.Now;
+            DateTime today = DateTime.Now;
 
             string mess = today.ToString("yyyy/MM/dd HH:mm:ss") + "\r\n";
             mess = mess + i_message + "\r\n\r\n";
@@ -61,7 +59,7 @@ namespace McCommon
 
             // The mutex name is the file name, so every process writing McError.Log waits on the
             // same lock.
-            using (SessionLock objSession = new SessionLock(LOG_FILE_NAME))
+            using (new SessionLock(LOG_FILE_NAME))
             {
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, true, System.Text.Encoding.GetEncoding("utf-8")))
                 {
@@ -74,10 +72,7 @@ namespace McCommon
 
         private static string GetProcessName()
         {
-            System.Diagnostics.Process com;
-            com = System.Diagnostics.Process.GetCurrentProcess();
-
-            return com.MainModule.FileName;
+            return System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
         }
     }
 }

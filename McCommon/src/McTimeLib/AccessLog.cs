@@ -65,8 +65,7 @@ namespace McTimeLib
         private static void WriteLog(string i_name, string i_message, bool AddDate)
         {
             // ログの出力先は実行ファイルの配置フォルダのログフォルダとする
-            string folderPath;
-            folderPath = McConfig.GetAPPFolderPath() + @"/Log";
+            string folderPath = McConfig.GetAPPFolderPath() + @"/Log";
 
             if (!Directory.Exists(folderPath))
             {
@@ -74,16 +73,14 @@ namespace McTimeLib
             }
 
 
-            DateTime today;
-            today = new DateTime();
-            today = DateTime.Now;
+            DateTime today = DateTime.Now;
 
             // Month rollover opens a new file, and a different file name also means a different
             // lock.
             string fileName = i_name + "_" + today.ToString("yyyyMM") + ".log";
             string path = folderPath + "/" + fileName;
             // 排他開始
-            using (SessionLock objSession = new SessionLock(fileName))
+            using (new SessionLock(fileName))
             {
                 using (System.IO.StreamWriter sw = new System.IO.StreamWriter(path, true, System.Text.Encoding.GetEncoding("utf-8")))
                 {
