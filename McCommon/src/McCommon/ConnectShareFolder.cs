@@ -82,7 +82,7 @@ namespace McCommon
                     WNetCancelConnection2(_path, 0, true);
                     //  接続
                     int ret = WNetAddConnection2(ref nr, _psw, _usr, 0);
-                    if (ret == 0)
+                    if (ret == (int)NET_API_STATUS.NO_ERROR)
                     {
                         this._isConnect = true;
                         return true;
